@@ -211,7 +211,7 @@ public class CarUserController : MonoBehaviour {
                 CurrentGear--;
         }
         // passedOnGreen opens a window of about 3 s during which a red trigger adds no penalty.
-        // timerForGreenLight is cleared only in ShowPannelRedLight.
+        // timerForGreenLight is cleared by each green light passed, and in ShowPannelRedLight.
         if (passedOnGreen == 1 && timerForGreenLight <= 3) {
             timerForGreenLight += Time.deltaTime;
             greenLightWindow = 1;
@@ -252,6 +252,7 @@ public class CarUserController : MonoBehaviour {
         if (points >= 21 && scene.name != "FreeRide")
         {
             won = false;
+            moneyInCurrentGame = 0;
             StartCoroutine(Wait2Sec());
             // Incarcata scena de retry
         }
@@ -504,6 +505,7 @@ public class CarUserController : MonoBehaviour {
             redLight = true;
             if (other.gameObject.GetComponent<SemaforScript> ().Verde == true) {
                 passedOnGreen = 1;
+                timerForGreenLight = 0;
             }
             // The red-light penalty is 21, enough to fail on its own. redLightIndex limits it to
             // once per scene, and it is skipped inside the green window and in FreeRide.
@@ -528,13 +530,13 @@ public class CarUserController : MonoBehaviour {
             // Levels are grouped by scene name into map1 (1–6), map2 (7–12) and map3 (13–15). Any
             // other name advances no map.
             if (GameManager.currentLevel == "Level1" || GameManager.currentLevel == "Level2" || GameManager.currentLevel == "Level3" || GameManager.currentLevel == "Level4" || GameManager.currentLevel == "Level5" || GameManager.currentLevel == "Level6") {
-                PlayerPrefs.SetInt("map1",PlayerPrefs.GetInt("map1") + 1);
+                PlayerPrefs.SetInt("map1",PlayerPrefs.GetInt("map1", 2) + 1);
             }
             if (GameManager.currentLevel == "Level7" || GameManager.currentLevel == "Level8" || GameManager.currentLevel == "Level9" || GameManager.currentLevel == "Level10" || GameManager.currentLevel == "Level11" || GameManager.currentLevel == "Level12") {
-                PlayerPrefs.SetInt("map2", PlayerPrefs.GetInt("map2") + 1);
+                PlayerPrefs.SetInt("map2", PlayerPrefs.GetInt("map2", 2) + 1);
             }
             if (GameManager.currentLevel == "Level13" || GameManager.currentLevel == "Level14" || GameManager.currentLevel == "Level15") {
-                PlayerPrefs.SetInt("map3", PlayerPrefs.GetInt("map3") + 1);
+                PlayerPrefs.SetInt("map3", PlayerPrefs.GetInt("map3", 2) + 1);
             }
             // The point bands are disjoint, so at most one pays: 0→2000, 1–5→1500, 6–13→1000,
             // 14–19→500, 20→300. 21 or more pays nothing.
