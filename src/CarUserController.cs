@@ -342,10 +342,9 @@ public class CarUserController : MonoBehaviour {
             // Circumference times rpm gives metres per minute, and times 60 over 1000 gives km/h.
             // For example, radius 0.35 m at 500 rpm: 2.199*500*60/1000 ≈ 66 km/h.
             currentSpeed = 2 * Mathf.PI * wheelFL.radius * wheelFL.rpm * 60 / 1000;
-            // Only the front wheels drive. The left one's torque is divided by the gear ratio,
-            // while the right one always gets maxMotorTorque.
+            // Only the front wheels drive, each with maxMotorTorque divided by the gear ratio.
             wheelFL.motorTorque = maxMotorTorque / gearRatios[CurrentGear];
-            wheelFR.motorTorque = maxMotorTorque;
+            wheelFR.motorTorque = maxMotorTorque / gearRatios[CurrentGear];
         }
         else if(!isAccelerating){
             wheelFL.motorTorque = 0;
@@ -524,19 +523,22 @@ public class CarUserController : MonoBehaviour {
         }
 
         if (other.GetComponent<Collider>().tag == "Green") {
-            // levelReached grows on every Green trigger entered, even when replaying a level
-            // already passed.
-            PlayerPrefs.SetInt("levelReached", PlayerPrefs.GetInt("levelReached") + 1);
-            // Levels are grouped by scene name into map1 (1–6), map2 (7–12) and map3 (13–15). Any
-            // other name advances no map.
-            if (GameManager.currentLevel == "Level1" || GameManager.currentLevel == "Level2" || GameManager.currentLevel == "Level3" || GameManager.currentLevel == "Level4" || GameManager.currentLevel == "Level5" || GameManager.currentLevel == "Level6") {
-                PlayerPrefs.SetInt("map1",PlayerPrefs.GetInt("map1", 2) + 1);
-            }
-            if (GameManager.currentLevel == "Level7" || GameManager.currentLevel == "Level8" || GameManager.currentLevel == "Level9" || GameManager.currentLevel == "Level10" || GameManager.currentLevel == "Level11" || GameManager.currentLevel == "Level12") {
-                PlayerPrefs.SetInt("map2", PlayerPrefs.GetInt("map2", 2) + 1);
-            }
-            if (GameManager.currentLevel == "Level13" || GameManager.currentLevel == "Level14" || GameManager.currentLevel == "Level15") {
-                PlayerPrefs.SetInt("map3", PlayerPrefs.GetInt("map3", 2) + 1);
+            // levelReached and the map counters advance on a level's first Green finish only, so
+            // replaying a passed level unlocks nothing more.
+            if (PlayerPrefs.GetInt(GameManager.currentLevel + "Passed") == 0) {
+                PlayerPrefs.SetInt(GameManager.currentLevel + "Passed", 1);
+                PlayerPrefs.SetInt("levelReached", PlayerPrefs.GetInt("levelReached") + 1);
+                // Levels are grouped by scene name into map1 (1–6), map2 (7–12) and map3 (13–15).
+                // Any other name advances no map.
+                if (GameManager.currentLevel == "Level1" || GameManager.currentLevel == "Level2" || GameManager.currentLevel == "Level3" || GameManager.currentLevel == "Level4" || GameManager.currentLevel == "Level5" || GameManager.currentLevel == "Level6") {
+                    PlayerPrefs.SetInt("map1",PlayerPrefs.GetInt("map1", 2) + 1);
+                }
+                if (GameManager.currentLevel == "Level7" || GameManager.currentLevel == "Level8" || GameManager.currentLevel == "Level9" || GameManager.currentLevel == "Level10" || GameManager.currentLevel == "Level11" || GameManager.currentLevel == "Level12") {
+                    PlayerPrefs.SetInt("map2", PlayerPrefs.GetInt("map2", 2) + 1);
+                }
+                if (GameManager.currentLevel == "Level13" || GameManager.currentLevel == "Level14" || GameManager.currentLevel == "Level15") {
+                    PlayerPrefs.SetInt("map3", PlayerPrefs.GetInt("map3", 2) + 1);
+                }
             }
             // The point bands are disjoint, so at most one pays: 0→2000, 1–5→1500, 6–13→1000,
             // 14–19→500, 20→300. 21 or more pays nothing.

@@ -25,7 +25,7 @@ public class DrivingTests : GameTest {
 		car.AccelDown();
 		Drive(car, 1);
 		Assert.Equal(300 / 3.83f, car.wheelFL.motorTorque, 3);
-		Assert.Equal(300, car.wheelFR.motorTorque);
+		Assert.Equal(300 / 3.83f, car.wheelFR.motorTorque, 3);
 		Assert.Equal(209, Needle, 3);
 		Drive(car, 50);
 		Assert.Equal(15, Needle, 3);
@@ -239,7 +239,8 @@ public class DrivingTests : GameTest {
 			Assert.Equal(band.pay, CarUserController.moneyInCurrentGame);
 			Assert.Equal(money + band.pay, PlayerPrefs.GetInt("money"));
 		}
-		Assert.Equal(9, PlayerPrefs.GetInt("levelReached"));
+		Assert.Equal(1, PlayerPrefs.GetInt("levelReached"));
+		Assert.Equal(3, PlayerPrefs.GetInt("map1"));
 		foreach (var level in new[] { ("Level6", "map1"), ("Level7", "map2"), ("Level12", "map2"), ("Level13", "map3"), ("Level15", "map3") }) {
 			GameManager.currentLevel = level.Item1;
 			int count = PlayerPrefs.GetInt(level.Item2, 2);

@@ -62,7 +62,7 @@ namespace SimpleInputNamespace
 			// Fingers 100 px apart that each move 10 px outward give delta 20. zoomOut is true
 			// when they end closer than they started, which makes delta negative unless
 			// invertValue is set.
-			float delta = ( secondTouch.delta - firstTouch.delta ).magnitude;
+			float delta = Mathf.Abs( ( secondTouch.position - firstTouch.position ).magnitude - ( secondTouch.position - secondTouch.delta - ( firstTouch.position - firstTouch.delta ) ).magnitude );
 			bool zoomOut = ( secondTouch.position - firstTouch.position ).sqrMagnitude < ( secondTouch.position - secondTouch.delta - ( firstTouch.position - firstTouch.delta ) ).sqrMagnitude;
 			if( invertValue != zoomOut )
 				delta = -delta;
