@@ -1,8 +1,8 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs 6 to 10 and 13: the car, its controls, the driving rules, finishing a level, the traffic light
-// and the route gizmos.
+// The car, its controls, the driving rules, finishing a level, the traffic light and the route
+// gizmos.
 public class DrivingTests : GameTest {
 	// In place of physics, sets the body's speed and the wheel's rpm, then runs a frame.
 	static void Drive(CarUserController car, float speed) {

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using Xunit;
 
-// Job 12: each axis input feeds SimpleInput.GetAxis while enabled, and the car steers by it.
+// Each axis input feeds SimpleInput.GetAxis while enabled, and the car steers by it.
 public class InputTests : GameTest {
 	[Fact]
 	public void HeldKeyFeedsItsAxisWhileEnabled() {

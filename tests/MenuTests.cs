@@ -5,7 +5,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 1 to 5 and 11: the menus around the driving.
+// The menus around the driving.
 public class MenuTests : GameTest {
 	[Fact]
 	public void MainMenuShowsMoneyThePromoOnceAndItsPanels() {
