@@ -13,24 +13,24 @@ public class LevelSelector : MonoBehaviour
 	public GameObject[] mapButtons;
 	public GameObject[] MapLevels;
 	AsyncOperation async;
-	int k;
+	int escapeCount;
 	int lvlIndex;
 	int i;
 
 	// Use this for initialization
 	void Start ()
 	{
-		k = 0;
+		escapeCount = 0;
 		int reachedLevel = PlayerPrefs.GetInt ("levelReached", 1);
 	}
 
 	// Update is called once per frame
 	void Update ()
 	{
-		// k stops repeat presses while Escape is held from starting more loads.
-		if (Input.GetKey (KeyCode.Escape) && k == 0) {
+		// escapeCount stops repeat presses while Escape is held from starting more loads.
+		if (Input.GetKey (KeyCode.Escape) && escapeCount == 0) {
 			StartCoroutine (LoadinScreen ("MainMenuSCENE"));
-			k++;
+			escapeCount++;
 		}
 
 	}

@@ -23,10 +23,10 @@ public class LoadingScreen : MonoBehaviour {
 		StartCoroutine (LoadinScreen (scene));
 	}
 
-	IEnumerator LoadinScreen(int Sccene)
+	IEnumerator LoadinScreen(int scene)
 	{
 		LoadingScreenObj.SetActive (true);
-		async = SceneManager.LoadSceneAsync (Sccene);
+		async = SceneManager.LoadSceneAsync (scene);
 		// Without activation held, the scene switches as soon as loading ends and the bar never
 		// shows full.
 		async.allowSceneActivation=false;

@@ -8,7 +8,7 @@ public class MainMenuScene : MonoBehaviour {
     [SerializeField]
     Text moneyText;
     public GameObject SchoolParking2018Obj;
-    int i;
+    int promoShown;
 
     // Use this for initialization
     void Start () {
@@ -16,8 +16,8 @@ public class MainMenuScene : MonoBehaviour {
         // "index" is 0 on the first Start after launch, so SchoolParking2018Obj shows only on the
         // first visit to this menu per session. It is set to 1 here and cleared again in
         // OnApplicationQuit.
-        i = PlayerPrefs.GetInt("index", 0);
-        if(i == 0)
+        promoShown = PlayerPrefs.GetInt("index", 0);
+        if(promoShown == 0)
         {
             SchoolParking2018Obj.SetActive(true);
             PlayerPrefs.SetInt("index", 1);
@@ -41,7 +41,7 @@ public class MainMenuScene : MonoBehaviour {
     {
         // Clearing "index" makes the next launch show SchoolParking2018Obj again.
         PlayerPrefs.SetInt("index", 0);
-        i = PlayerPrefs.GetInt("index");
+        promoShown = PlayerPrefs.GetInt("index");
     }
 
     public void schoolpark()

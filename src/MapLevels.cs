@@ -11,14 +11,14 @@ public class MapLevels : MonoBehaviour {
     public int mapNO;
     public Button[] Levelss;
     public static MapLevels inst;
-    int i1;
-    int i2;
-    int i3;
+    int map1Unlocked;
+    int map2Unlocked;
+    int map3Unlocked;
     void Start()
     {
-        i1 = PlayerPrefs.GetInt("map1", 2);
-        i2 = PlayerPrefs.GetInt("map2", 2);
-        i3 = PlayerPrefs.GetInt("map3", 2);
+        map1Unlocked = PlayerPrefs.GetInt("map1", 2);
+        map2Unlocked = PlayerPrefs.GetInt("map2", 2);
+        map3Unlocked = PlayerPrefs.GetInt("map3", 2);
         if (mapNO == 1)
         {
             // Disable every button first, then enable the first N. For example, "map2" = 4 enables

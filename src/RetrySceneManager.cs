@@ -10,7 +10,7 @@ public class RetrySceneManager : MonoBehaviour {
     public Button nextLevelButton;
     public GameObject retryMode;
     public GameObject wonMode;
-    int x;
+    int adCounter;
     [SerializeField]
     Text money;
     // Use this for initialization
@@ -18,18 +18,18 @@ public class RetrySceneManager : MonoBehaviour {
         // "ad" alternates between 1 and 2, so an ad shows on every second visit to this screen.
         // For example, 1 is stored as 2 with no ad, then 2 shows an ad and resets to 1. The
         // counter only moves while an ad is ready.
-        x = PlayerPrefs.GetInt("ad", 1);
+        adCounter = PlayerPrefs.GetInt("ad", 1);
         if (Advertisement.IsReady())
         {
-            if (x == 2)
+            if (adCounter == 2)
             {
                 Advertisement.Show();
                 PlayerPrefs.SetInt("ad", 1);
-                x = PlayerPrefs.GetInt("ad");
+                adCounter = PlayerPrefs.GetInt("ad");
             }else
             {
-                PlayerPrefs.SetInt("ad", x + 1);
-                x = PlayerPrefs.GetInt("ad");
+                PlayerPrefs.SetInt("ad", adCounter + 1);
+                adCounter = PlayerPrefs.GetInt("ad");
 
             }
         }
